@@ -1,5 +1,4 @@
 using System;
-using NativeToolbox;
 using UnityEngine;
 using EZData;
 
@@ -14,7 +13,8 @@ public class MenuScreen : Context
 		this.Visible = true;
 		this.PlayVisible = true;
 		this.SetupPreloadSong();
-		MediaKit.ExploreAudioFiles();
+		this.LoadClassicScore();
+		NativeToolboxAndroid.MediaKit.ExploreAudioFiles();
 	}
 	readonly Property<Boolean> _privateVisibleProperty = new Property<Boolean>();
 
@@ -293,7 +293,7 @@ public class MenuScreen : Context
             this.SongTable.GetItem(i).Score = Int32.Parse(tempsScore[i]);
         }
     }
-    private void LoadRockScore()
+    public void LoadRockScore()
     {
         String scores = Data.LoadString("ScoreRock@");
         if (scores == String.Empty)

@@ -1,0 +1,9 @@
+public class GenerateSongData
+{
+	public enum PlayMode
+	{
+		Easy,
+		Normal,
+		Expert
+	}
+}
