@@ -1,13 +1,17 @@
 // The example host: it plays Unity's part. It starts the game as Unity does, then reads one line at a time:
-// a dotted path from the Root, as the UI's bindings follow it, or the word "pause".
+// a dotted path from the Root, as the UI's bindings follow it, or the word "pause". Its argument is the music
+// folder of the phone's stand-in; the phone's queued messages are delivered between frames.
 using System;
 using System.Reflection;
 
+using com.welsavo.u3d.plugins.nativetools.toolbox;
 using EZData;
 using UnityEngine;
 
 Application.platform = RuntimePlatform.Android;
+h.MusicFolder = args.Length > 0 ? args[0] : null;
 Model model = new GameObject("Model").AddComponent<Model>();
+h.DeliverMessages();
 String line;
 while ((line = Console.ReadLine()) != null)
 {
@@ -20,6 +24,7 @@ while ((line = Console.ReadLine()) != null)
 	{
 		Follow(model.Root, line);
 	}
+	h.DeliverMessages();
 }
 
 static void Follow(Object target, String path)

@@ -43,6 +43,12 @@ namespace UnityEngine
 		{
 			Console.WriteLine("OpenURL " + url);
 		}
+
+		// There is no renderer here: the name of the file is printed.
+		public static void CaptureScreenshot(String fileName)
+		{
+			Console.WriteLine("CaptureScreenshot " + fileName);
+		}
 	}
 
 	public static class Debug
@@ -132,5 +138,31 @@ namespace UnityEngine
 				Debug.Log("SendMessage " + methodName + " has no receiver!");
 			}
 		}
+	}
+
+	// Unity's JNI bridge: each call goes to the phone's side, found by its Java class name, and nothing more.
+	public class AndroidJavaClass
+	{
+		readonly Type _type;
+
+		public AndroidJavaClass(String className)
+		{
+			this._type = Type.GetType(className, true);
+		}
+
+		public ReturnType CallStatic<ReturnType>(String methodName, params Object[] args)
+		{
+			return (ReturnType)this._type.GetMethod(methodName).Invoke(null, args);
+		}
+	}
+
+	public abstract class AndroidJavaObject
+	{
+		public void Call(String methodName, params Object[] args)
+		{
+			this.Call<Object>(methodName, args);
+		}
+
+		public abstract ReturnType Call<ReturnType>(String methodName, params Object[] args);
 	}
 }

@@ -7,29 +7,8 @@ using EZData;
 using UnityEngine;
 using Xunit;
 
-// The engine's statics are shared: one test at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class GameTests
+public class GameTests : GameTest
 {
-	public GameTests()
-	{
-		Application.platform = RuntimePlatform.Android;
-		Data.SaveString("Mode@", String.Empty);
-		Data.SaveString("ScoreClassic@", String.Empty);
-		Data.SaveString("ScoreRock@", String.Empty);
-	}
-
-	static Model Start()
-	{
-		return new GameObject("Model").AddComponent<Model>();
-	}
-
-	static List<VideoFileInfo> Files(Int32 count)
-	{
-		return Enumerable.Range(1, count).Select(i => new VideoFileInfo { title = "Song " + i, artist = "Band", uri = "/Music/" + i + ".mp3" }).ToList();
-	}
-
 	static IEnumerable<SongItem> Items(Collection<SongItem> table)
 	{
 		return Enumerable.Range(0, table.Count).Select(table.GetItem);
@@ -67,22 +46,23 @@ public class GameTests
 	[Fact]
 	public void LocalSongsAreListedAndSelected()
 	{
+		this.UseMusic(12);
 		Model model = Start();
-		model.OnAudioFilesExplored(Files(12));
 		MenuScreen menu = model.Root.MenuScreen;
 		SelectSongScreen select = model.Root.SelectSongScreen;
 		Assert.False(menu.LoadingVisible);
 		Assert.True(menu.HasLocalSong);
 		Assert.Equal(12, menu.TotalSong);
 		Assert.Equal(2, menu.TotalPage);
-		Assert.Equal(Enumerable.Range(1, 10).Select(i => "Song " + i), Items(menu.LocalSong).Select(s => s.Name));
+		Assert.Equal(Enumerable.Range(1, 10).Select(i => "Song " + i.ToString("00")), Items(menu.LocalSong).Select(s => s.Name));
+		Assert.All(Items(menu.LocalSong), s => Assert.Equal("Band", s.Band));
 		Assert.False(menu.BackVisible);
 		Assert.True(menu.NextVisible);
 
 		select.SelectSong();
 		Assert.True(select.LocalSongVisible);
 		menu.LocalSong.GetItem(1).Select();
-		Assert.Equal("Song 2", select.SongName);
+		Assert.Equal("Song 02", select.SongName);
 		Assert.True(select.IsLocalSelect);
 		Assert.True(select.SongLocalVisible);
 		Assert.False(select.LocalSongVisible);
@@ -91,17 +71,17 @@ public class GameTests
 		Assert.False(select.IsLocalSelect);
 		select.SelectLocalSong();
 		Assert.True(select.IsLocalSelect);
-		Assert.Equal("Song 2", select.SongName);
+		Assert.Equal("Song 02", select.SongName);
 		Assert.True(select.SongLocalVisible);
 		select.Play();
-		Assert.Equal("/Music/2.mp3", model.PlayingSong.Url);
+		Assert.EndsWith(Path.Combine("Band", "Song 02.wav"), model.PlayingSong.Url);
 	}
 
 	[Fact]
 	public void PagingMovesWithinThePages()
 	{
+		this.UseMusic(12);
 		Model model = Start();
-		model.OnAudioFilesExplored(Files(12));
 		MenuScreen menu = model.Root.MenuScreen;
 		model.Root.SelectSongScreen.Back();
 		Assert.Equal(1, menu.Page);
@@ -120,7 +100,7 @@ public class GameTests
 		model.Root.SelectSongScreen.Back();
 		Assert.Equal(1, menu.Page);
 		Assert.All(Items(menu.LocalSong), s => Assert.True(s.Visible));
-		Assert.Equal("Song 1", menu.LocalSong.GetItem(0).Name);
+		Assert.Equal("Song 01", menu.LocalSong.GetItem(0).Name);
 		Assert.False(menu.BackVisible);
 		Assert.True(menu.NextVisible);
 	}
@@ -128,8 +108,8 @@ public class GameTests
 	[Fact]
 	public void NoLocalSongs()
 	{
+		this.UseMusic(0);
 		Model model = Start();
-		model.OnAudioFilesExplored(new List<VideoFileInfo>());
 		MenuScreen menu = model.Root.MenuScreen;
 		Assert.False(menu.LoadingVisible);
 		Assert.False(menu.HasLocalSong);
@@ -146,8 +126,8 @@ public class GameTests
 	[Fact]
 	public void AnIdWithNoSongChangesNothing()
 	{
+		this.UseMusic(2);
 		Model model = Start();
-		model.OnAudioFilesExplored(Files(2));
 		model.SelectSongOnClickSelect(3, true);
 		model.SelectSongOnClickSelect(3, false);
 		model.SelectSongOnClickSelect(0, false);
@@ -192,19 +172,18 @@ public class GameTests
 	[Fact]
 	public void ScoresAreSavedAndLoadedByANewStartWithTheTotal()
 	{
+		this.UseMusic(2);
 		Model model = Start();
 		for (Int32 i = 0; i < 3; i++)
 		{
 			model.Root.MenuScreen.SongTable.GetItem(i).Score = i + 1;
 		}
 		model.Root.MenuScreen.SaveClassicScore();
-		model.OnAudioFilesExplored(Files(2));
 		model.Root.MenuScreen.RockSongTable.GetItem(0).Score = 4;
 		model.Root.MenuScreen.RockSongTable.GetItem(1).Score = 5;
 		model.Root.MenuScreen.SaveRockScore();
 
 		model = Start();
-		model.OnAudioFilesExplored(Files(2));
 		MenuScreen menu = model.Root.MenuScreen;
 		Assert.Equal(new[] { 1, 2, 3 }, Items(menu.SongTable).Select(s => s.Score));
 		Assert.Equal(new[] { 4, 5 }, Items(menu.LocalSong).Select(s => s.Score));

@@ -13,6 +13,11 @@ public class Model : MonoBehaviour
 
 	void Awake()
 	{
+		if (!NativeToolboxAndroid.IsNativeHelperSet())
+		{
+			NativeToolboxAndroid.SetNativeHelper(new NativeToolboxNativeHelper());
+		}
+		new GameObject("NativeToolboxAgent").AddComponent<NativeToolboxAgent>().AudioFilesExplored += this.OnAudioFilesExplored;
 		this.Root = new Root(this);
 		this._selectedSong = this.Root.MenuScreen.SongTable.GetItem(0);
 		switch (Data.LoadString("Mode@"))
@@ -55,6 +60,7 @@ public class Model : MonoBehaviour
 
 	public void MenuOnClickShare()
 	{
+		NativeToolboxAndroid.MediaKit.ShareScreenShot();
 	}
 
 	public void MenuOnClickSetting()

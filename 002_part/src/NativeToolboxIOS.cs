@@ -7,6 +7,8 @@ public class NativeToolboxIOS
 	//Native binding
 	[DllImport ("__Internal")]
 	private static extern void _em_NativeToolbox_ScanSingleNewMedia( string mediaFile );
+	[DllImport ("__Internal")]
+	private static extern void _em_NativeToolbox_ShareImage( string fileName );
 	
 	//--------------------------------
 	private static string _itemDelimiter;
@@ -41,6 +43,7 @@ public class NativeToolboxIOS
 				fileName = "ScreenShot-" + System.Guid.NewGuid().ToString();
 			}			
 			if ( Application.platform == RuntimePlatform.IPhonePlayer ) {
+				NativeToolboxIOS._em_NativeToolbox_ShareImage( fileName );
 			}
 		}		
 	}
