@@ -16,8 +16,7 @@ namespace UnityEngine
 
 	public enum SendMessageOptions
 	{
-		RequireReceiver,
-		DontRequireReceiver
+		RequireReceiver
 	}
 
 	public struct Color
