@@ -1,6 +1,6 @@
 // The example host: it plays Unity's part. It starts the game as Unity does, then reads one line at a time:
 // a dotted path from the Root, as the UI's bindings follow it, or the word "pause". Its argument is the music
-// folder of the phone's stand-in; the phone's queued messages are delivered between frames.
+// folder of the phone's stand-in. Between frames, the frame is ended and the phone's queued messages are delivered.
 using System;
 using System.Reflection;
 
@@ -24,6 +24,7 @@ while ((line = Console.ReadLine()) != null)
 	{
 		Follow(model.Root, line);
 	}
+	Application.EndFrame();
 	h.DeliverMessages();
 }
 

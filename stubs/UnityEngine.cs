@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: a plain host for the game's scripts, with only the members they call.
 // The host program sets Application.platform; messages and URLs that the phone would act on are printed.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -43,10 +44,32 @@ namespace UnityEngine
 			Console.WriteLine("OpenURL " + url);
 		}
 
-		// There is no renderer here: the name of the file is printed.
+		// The app's own folder on the phone: here, the current folder.
+		public static String persistentDataPath
+		{
+			get { return Directory.GetCurrentDirectory(); }
+		}
+
+		// As on a phone, the capture is only written at the end of the frame. There is no renderer here:
+		// the name of the file is printed, and the file written is blank.
 		public static void CaptureScreenshot(String fileName)
 		{
 			Console.WriteLine("CaptureScreenshot " + fileName);
+			_captures.Add(Path.Combine(persistentDataPath, fileName));
+		}
+
+		static readonly List<String> _captures = new List<String>();
+
+		// Not the engine's own: the host calls it between frames. The frame's captures are written, then the
+		// coroutines go on to their next yield.
+		public static void EndFrame()
+		{
+			foreach (String capture in _captures)
+			{
+				File.WriteAllBytes(capture, new Byte[0]);
+			}
+			_captures.Clear();
+			MonoBehaviour.ResumeCoroutines();
 		}
 	}
 
@@ -81,7 +104,23 @@ namespace UnityEngine
 
 	public class MonoBehaviour
 	{
+		static readonly List<IEnumerator> _coroutines = new List<IEnumerator>();
+
 		public GameObject gameObject { get; internal set; }
+
+		// Runs to the first yield now, and on by one yield a frame.
+		public void StartCoroutine(IEnumerator routine)
+		{
+			if (routine.MoveNext())
+			{
+				_coroutines.Add(routine);
+			}
+		}
+
+		internal static void ResumeCoroutines()
+		{
+			_coroutines.RemoveAll(routine => !routine.MoveNext());
+		}
 	}
 
 	public class GameObject

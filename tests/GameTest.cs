@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
 		Data.SaveString("Mode@", String.Empty);
 		Data.SaveString("ScoreClassic@", String.Empty);
 		Data.SaveString("ScoreRock@", String.Empty);
+		Data.SaveString("UrlRock@", String.Empty);
 	}
 
 	public void Dispose()

@@ -188,6 +188,12 @@ public class GameTests : GameTest
 		Assert.Equal(new[] { 1, 2, 3 }, Items(menu.SongTable).Select(s => s.Score));
 		Assert.Equal(new[] { 4, 5 }, Items(menu.LocalSong).Select(s => s.Score));
 		Assert.Equal(15, menu.TotalScore);
+
+		// A song gone from the phone: the others keep their own scores.
+		File.Delete(menu.RockSongTable.GetItem(0).Url);
+		menu = Start().Root.MenuScreen;
+		Assert.Equal(new[] { 5 }, Items(menu.LocalSong).Where(s => s.Visible).Select(s => s.Score));
+		Assert.Equal(11, menu.TotalScore);
 	}
 
 	[Fact]

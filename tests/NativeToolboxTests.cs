@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 using com.welsavo.u3d.plugins.nativetools.toolbox;
 using UnityEngine;
@@ -10,8 +11,12 @@ public class NativeToolboxTests : GameTest
 	public void ShareReachesThePhone()
 	{
 		Model model = Start();
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, "screenshot.png"), "old");
 		h.i().Calls.Clear();
 		model.Root.MenuScreen.Share();
+		// The capture is written at the end of the frame: the share waits for it.
+		Assert.Empty(h.i().Calls);
+		Application.EndFrame();
 		Assert.Equal(new[] { "r5(screenshot.png)" }, h.i().Calls);
 	}
 

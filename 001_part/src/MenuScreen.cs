@@ -301,26 +301,38 @@ public class MenuScreen : Context
             return;
         }
         String[] tempsScore = scores.Split(',');
+        String urls = Data.LoadString("UrlRock@");
+        String[] tempsUrl = urls.Split('\n');
         for (int i = 0; i < tempsScore.Length; i++)
         {
-           this.RockSongTable.GetItem(i).Score = Int32.Parse(tempsScore[i]);
+            for (int j = 0; j < this.RockSongTable.Count; j++)
+            {
+                if (urls == String.Empty ? j == i : this.RockSongTable.GetItem(j).Url == tempsUrl[i])
+                {
+                    this.RockSongTable.GetItem(j).Score = Int32.Parse(tempsScore[i]);
+                }
+            }
         }
     }
     public void SaveRockScore()
     {
         String scores = String.Empty;
+        String urls = String.Empty;
         for (int i = 0; i < this.RockSongTable.Count;i++ )
         {
             if (i != this.RockSongTable.Count - 1)
             {
                 scores += this.RockSongTable.GetItem(i).Score + ",";
+                urls += this.RockSongTable.GetItem(i).Url + "\n";
             }
             else
             {
                 scores += this.RockSongTable.GetItem(i).Score;
+                urls += this.RockSongTable.GetItem(i).Url;
             }
         }
         Data.SaveString("ScoreRock@", scores);
+        Data.SaveString("UrlRock@", urls);
     }
     public void SaveClassicScore()
     {

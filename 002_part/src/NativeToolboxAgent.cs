@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,10 +13,21 @@ public class NativeToolboxAgent : MonoBehaviour
 		Application.CaptureScreenshot( args[0] );
 	}
 	//...................................
+	// The capture is written on a later frame: the old one goes first, and the new one is shared once it is there.
 	void ShareScreenShot( string[] args )
 	{
+		string path = System.IO.Path.Combine( Application.persistentDataPath, args[0] );
+		System.IO.File.Delete( path );
 		Application.CaptureScreenshot( args[0] );
-		NativeToolboxAndroid.MediaKit.ShareImage( args[0] );
+		this.StartCoroutine( this.ShareWhenCaptured( args[0], path ) );
+	}
+	//...................................
+	IEnumerator ShareWhenCaptured( string fileName, string path )
+	{
+		while ( !System.IO.File.Exists( path ) ) {
+			yield return null;
+		}
+		NativeToolboxAndroid.MediaKit.ShareImage( fileName );
 	}
 	//...................................
 	// Each file's title, artist, duration and uri in turn, all separated by the item delimiter.
