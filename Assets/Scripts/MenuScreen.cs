@@ -287,10 +287,10 @@ public class MenuScreen : Context
         {
             return;
         }
-        String[] tempsScore = scores.Split(',');
-        for (int i = 0; i < tempsScore.Length; i++)
+        String[] savedScores = scores.Split(',');
+        for (int i = 0; i < savedScores.Length; i++)
         {
-            this.SongTable.GetItem(i).Score = Int32.Parse(tempsScore[i]);
+            this.SongTable.GetItem(i).Score = Int32.Parse(savedScores[i]);
         }
     }
     public void LoadRockScore()
@@ -300,16 +300,16 @@ public class MenuScreen : Context
         {
             return;
         }
-        String[] tempsScore = scores.Split(',');
+        String[] savedScores = scores.Split(',');
         String urls = Data.LoadString("UrlRock@");
-        String[] tempsUrl = urls.Split('\n');
-        for (int i = 0; i < tempsScore.Length; i++)
+        String[] savedUrls = urls.Split('\n');
+        for (int i = 0; i < savedScores.Length; i++)
         {
             for (int j = 0; j < this.RockSongTable.Count; j++)
             {
-                if (urls == String.Empty ? j == i : this.RockSongTable.GetItem(j).Url == tempsUrl[i])
+                if (urls == String.Empty ? j == i : this.RockSongTable.GetItem(j).Url == savedUrls[i])
                 {
-                    this.RockSongTable.GetItem(j).Score = Int32.Parse(tempsScore[i]);
+                    this.RockSongTable.GetItem(j).Score = Int32.Parse(savedScores[i]);
                 }
             }
         }
@@ -352,16 +352,16 @@ public class MenuScreen : Context
     }
     public void GetTotalScore()
     {
-        Int32 temps = 0;
+        Int32 total = 0;
         for (int i = 0; i < this.SongTable.Count; i++)
         {
-            temps += this.SongTable.GetItem(i).Score;
+            total += this.SongTable.GetItem(i).Score;
         }
         for (int i = 0; i < this.RockSongTable.Count; i++)
         {
-            temps += this.RockSongTable.GetItem(i).Score;
+            total += this.RockSongTable.GetItem(i).Score;
         }
-        this.TotalScore = temps;
+        this.TotalScore = total;
     }
 
 	public void Play()
