@@ -454,14 +454,14 @@ public class NativeToolboxAndroid
 		                                        float heightScale,
 		                                        int layout,
 		                                        bool shouldSavePassword, 
-		                                        bool shoudSaveFormData )
+		                                        bool shouldSaveFormData )
 		{
 			if ( url == null ) return; 
 			if ( Application.platform == RuntimePlatform.Android && NativeToolboxAndroid._nativeHelper != null ) {
 				NativeToolboxAndroid._nativeHelper.Call( RM_OPEN_EMBEDDED_WEB_VIEW, url,
 				                                         widthScale, heightScale,
 				                                         layout,
-				                                         shouldSavePassword, shoudSaveFormData );
+				                                         shouldSavePassword, shouldSaveFormData );
 			}
 		}
 		//...................................
